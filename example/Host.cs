@@ -44,9 +44,6 @@ public static class Host
 				case "show":
 					Show();
 					break;
-				default:
-					Console.WriteLine("commands: frames N | key NAME | click X Y | pref KEY N | show");
-					break;
 			}
 		}
 	}

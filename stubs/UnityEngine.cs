@@ -55,12 +55,16 @@ namespace UnityEngine
 				coroutines.Remove(routine);
 				Resume(routine);
 			}
-			Drawn.Clear();
-			foreach (var b in behaviours)
+			foreach (var type in Enum.GetValues<EventType>())
 			{
-				GUI.color = new Color { a = 1 };
-				GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(1, 1, 1));
-				Call(b, "OnGUI");
+				Event.current.type = type;
+				Drawn.Clear();
+				foreach (var b in behaviours)
+				{
+					GUI.color = new Color { a = 1 };
+					GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(1, 1, 1));
+					Call(b, "OnGUI");
+				}
 			}
 			Key = null;
 			Click = null;
@@ -283,6 +287,19 @@ namespace UnityEngine
 		public static void Label(Rect position, string text, GUIStyle style) => Engine.Drawn.Add("label " + text);
 
 		public static void DrawTexture(Rect position, Texture image) => Engine.Drawn.Add($"texture {image.name} alpha {color.a:0.##}");
+	}
+
+	public class Event
+	{
+		public static Event current = new Event();
+
+		public EventType type;
+	}
+
+	public enum EventType
+	{
+		Layout,
+		Repaint
 	}
 
 	public static class Screen

@@ -163,7 +163,7 @@ public class gunselection : MonoBehaviour
 
 		// This sits outside the load_bool branch, so the notice keeps fading while the loading
 		// background shows.
-		if (alpha_ > 0)
+		if (alpha_ > 0 && Event.current.type == EventType.Repaint)
 		{
 			alpha_ -= Time.deltaTime * 0.3f;
 		}
