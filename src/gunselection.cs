@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class gunselection : MonoBehaviour
@@ -55,7 +53,7 @@ public class gunselection : MonoBehaviour
 	{
 		iTween.MoveTo(guns[next], new Vector3(0, 0, 0), 2);
 		// GUN0 is reset to equipped on every start of this screen.
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition("GUN", 0), 2);
+		PlayerPrefs.SetInt("GUN" + 0, 2);
 		if (PlayerPrefs.GetInt("Music", 1) == 1)
 		{
 			Main_Music.audio.Play();
@@ -105,9 +103,9 @@ public class gunselection : MonoBehaviour
 				}
 			}
 
-			GUI.Label(new Rect(35, 35, 96, 86), RuntimeServices.op_Addition(string.Empty, PlayerPrefs.GetInt("Cash", 0)), cash_);
-			GUI.Label(new Rect(Swidth / 2 - 48, Sheight - 86 - 106, 96, 86), RuntimeServices.op_Addition("WEAPON: ", guns[next].name), gunName);
-			GUI.Label(new Rect(Swidth / 2 - 48, Sheight - 86 - 25, 96, 86), RuntimeServices.op_Addition("BUY FOR: $", Amount[next]), ammount_);
+			GUI.Label(new Rect(35, 35, 96, 86), PlayerPrefs.GetInt("Cash", 0).ToString(), cash_);
+			GUI.Label(new Rect(Swidth / 2 - 48, Sheight - 86 - 106, 96, 86), "WEAPON: " + guns[next].name, gunName);
+			GUI.Label(new Rect(Swidth / 2 - 48, Sheight - 86 - 25, 96, 86), "BUY FOR: $" + Amount[next], ammount_);
 			if (GUI.Button(new Rect(35, Sheight - 97 - 35, 286, 97), string.Empty, Play_))
 			{
 				load_bool = true;
@@ -116,14 +114,14 @@ public class gunselection : MonoBehaviour
 
 			// GUN{n} states are 0 unowned, 1 owned and 2 equipped. These are separate ifs, so
 			// right after a purchase the Equip button is drawn in the same pass.
-			if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("GUN", next), 0) == 0)
+			if (PlayerPrefs.GetInt("GUN" + next, 0) == 0)
 			{
 				if (GUI.Button(new Rect(Swidth - 286 - 35, Sheight - 97 - 35, 286, 97), string.Empty, Buy_))
 				{
 					if (PlayerPrefs.GetInt("Cash", 0) >= Amount[next])
 					{
 						PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash", 0) - Amount[next]);
-						PlayerPrefs.SetInt(RuntimeServices.op_Addition("GUN", next), 1);
+						PlayerPrefs.SetInt("GUN" + next, 1);
 						if (PlayerPrefs.GetInt("Sound", 1) == 1)
 						{
 							audio.clip = buy_sound;
@@ -139,11 +137,11 @@ public class gunselection : MonoBehaviour
 				}
 			}
 
-			if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("GUN", next), 0) == 1)
+			if (PlayerPrefs.GetInt("GUN" + next, 0) == 1)
 			{
 				if (GUI.Button(new Rect(Swidth - 286 - 35, Sheight - 97 - 35, 286, 97), string.Empty, Equip_))
 				{
-					PlayerPrefs.SetInt(RuntimeServices.op_Addition("GUN", next), 2);
+					PlayerPrefs.SetInt("GUN" + next, 2);
 					if (PlayerPrefs.GetInt("Sound", 1) == 1)
 					{
 						audio.clip = eqp_sound;
@@ -152,11 +150,11 @@ public class gunselection : MonoBehaviour
 				}
 			}
 
-			if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("GUN", next), 0) == 2)
+			if (PlayerPrefs.GetInt("GUN" + next, 0) == 2)
 			{
 				if (GUI.Button(new Rect(Swidth - 286 - 35, Sheight - 97 - 35, 286, 97), string.Empty, selected_))
 				{
-					PlayerPrefs.SetInt(RuntimeServices.op_Addition("GUN", next), 1);
+					PlayerPrefs.SetInt("GUN" + next, 1);
 				}
 			}
 		}
@@ -194,9 +192,9 @@ public class gunselection : MonoBehaviour
 
 	public static void AutoResize(int screenWidth, int screenHeight)
 	{
-		// parseFloat forces float division. Integer division would truncate the scale to 0 or 1.
-		var scale = new UnityEngine.Vector2(Screen.width / UnityBuiltins.parseFloat(screenWidth),
-			Screen.height / UnityBuiltins.parseFloat(screenHeight));
+		// The float cast forces float division. Integer division would truncate the scale to 0 or 1.
+		var scale = new UnityEngine.Vector2(Screen.width / (float)screenWidth,
+			Screen.height / (float)screenHeight);
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, UnityEngine.Quaternion.identity,
 			new UnityEngine.Vector3(scale.x, scale.y, 1f));
 	}
