@@ -18,7 +18,7 @@ public class SpawnPoint : MonoBehaviour
 	{
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
-			var go = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(obj, transform.position, transform.rotation);
+			var go = (GameObject)UnityEngine.Object.Instantiate(obj, transform.position, transform.rotation);
 			// Pushes once along the clone's forward axis, so obj must carry a Rigidbody.
 			go.rigidbody.AddForce(go.transform.forward * 3000);
 		}

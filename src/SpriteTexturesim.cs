@@ -17,12 +17,12 @@ public class SpriteTexturesim : MonoBehaviour
 		var frame = (int)(Time.time * framesPerSecond);
 		// Wraps to the tile count. At 10 fps with 27x1 tiles, at 3.0 s frame 30 becomes 3.
 		frame %= uvAnimationTileX * uvAnimationTileY;
-		var size = new UnityEngine.Vector2(1f / uvAnimationTileX, 1f / uvAnimationTileY);
+		var size = new Vector2(1f / uvAnimationTileX, 1f / uvAnimationTileY);
 		var uIndex = frame % uvAnimationTileX;
 		var vIndex = frame / uvAnimationTileX;
 		// Rows are counted from the top of the texture. With one row, size.y is 1, so the v offset
 		// is 0.
-		var offset = new UnityEngine.Vector2(uIndex * size.x, 1f - size.y - vIndex * size.y);
+		var offset = new Vector2(uIndex * size.x, 1f - size.y - vIndex * size.y);
 		renderer.material.SetTextureOffset("_MainTex", offset);
 		renderer.material.SetTextureScale("_MainTex", size);
 	}

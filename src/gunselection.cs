@@ -193,10 +193,10 @@ public class gunselection : MonoBehaviour
 	public static void AutoResize(int screenWidth, int screenHeight)
 	{
 		// The float cast forces float division. Integer division would truncate the scale to 0 or 1.
-		var scale = new UnityEngine.Vector2(Screen.width / (float)screenWidth,
+		var scale = new Vector2(Screen.width / (float)screenWidth,
 			Screen.height / (float)screenHeight);
-		GUI.matrix = Matrix4x4.TRS(Vector3.zero, UnityEngine.Quaternion.identity,
-			new UnityEngine.Vector3(scale.x, scale.y, 1f));
+		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity,
+			new Vector3(scale.x, scale.y, 1f));
 	}
 
 	public virtual void Main()
