@@ -51,7 +51,7 @@ public class gunselection : MonoBehaviour
 
 	public virtual void Start()
 	{
-		iTween.MoveTo(guns[next], new Vector3(0, 0, 0), 2);
+		iTween.MoveTo(guns[next], Vector3.zero, 2);
 		// GUN0 is reset to equipped on every start of this screen.
 		PlayerPrefs.SetInt("GUN" + 0, 2);
 		if (PlayerPrefs.GetInt("Music", 1) == 1)
@@ -89,7 +89,7 @@ public class gunselection : MonoBehaviour
 					// new one moves to the origin over 2 seconds.
 					iTween.MoveTo(guns[next], new Vector3(20, 0, 0), 2);
 					next--;
-					iTween.MoveTo(guns[next], new Vector3(0, 0, 0), 2);
+					iTween.MoveTo(guns[next], Vector3.zero, 2);
 				}
 			}
 
@@ -99,7 +99,7 @@ public class gunselection : MonoBehaviour
 				{
 					iTween.MoveTo(guns[next], new Vector3(-20, 0, 0), 2);
 					next++;
-					iTween.MoveTo(guns[next], new Vector3(0, 0, 0), 2);
+					iTween.MoveTo(guns[next], Vector3.zero, 2);
 				}
 			}
 
