@@ -12,7 +12,7 @@ public class ZpmbieSpawnPoint : MonoBehaviour
 
 	public int rand;
 
-	private int s;
+	private int spawnIndex;
 
 	public GameObject[] spawn_point;
 
@@ -42,7 +42,7 @@ public class ZpmbieSpawnPoint : MonoBehaviour
 			// Indices above 12 spawn nothing but still advance the cycle.
 			if (rand <= 12)
 			{
-				UnityEngine.Object.Instantiate(obj[rand], spawn_point[s].transform.position, obj[rand].transform.rotation);
+				UnityEngine.Object.Instantiate(obj[rand], spawn_point[spawnIndex].transform.position, obj[rand].transform.rotation);
 			}
 
 			if (rand < obj.Length - 1)
@@ -55,13 +55,13 @@ public class ZpmbieSpawnPoint : MonoBehaviour
 			}
 
 			// Spawn points cycle on their own, separately from the enemy index.
-			if (s < spawn_point.Length - 1)
+			if (spawnIndex < spawn_point.Length - 1)
 			{
-				s++;
+				spawnIndex++;
 			}
 			else
 			{
-				s = 0;
+				spawnIndex = 0;
 			}
 		}
 	}
