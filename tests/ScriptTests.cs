@@ -6,12 +6,12 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of ../shared/JOBS.md, on the host's scenes, run by the frame loop.
-public class JobTests
+// Tests of the scripts on the host's scenes, run by the frame loop.
+public class ScriptTests
 {
 	private StringWriter log = new StringWriter();
 
-	public JobTests()
+	public ScriptTests()
 	{
 		Engine.Reset();
 		AdsManager.bannerShown = true;
